@@ -36,11 +36,6 @@ public class SelecItem : MonoBehaviour {
 			//toggle off
 			selectedImage.SetActive(false);
 		}
-
-		if (Input.GetKeyDown (KeyCode.F1)) {
-			PlayerInfos.TOTAL_GEM += 100;
-			PlayerInfos.saveTotalGem();
-		}
 	}
 
 	public void btnClicked() {

@@ -12,6 +12,10 @@ public class Select : MonoBehaviour {
 	void Update () {
 		// Refreshed every frame so purchases show at once.
 		gemText.text = "" + PlayerInfos.TOTAL_GEM;
+		if (Input.GetKeyDown (KeyCode.F1)) {
+			PlayerInfos.TOTAL_GEM += 100;
+			PlayerInfos.saveTotalGem();
+		}
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			Application.LoadLevel(0);
 			return;
