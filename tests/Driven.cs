@@ -11,6 +11,7 @@ using Xunit;
 
 public abstract class Driven {
 	readonly StringWriter output = new StringWriter();
+	int seen;
 	protected readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 
 	protected Driven() {
@@ -23,15 +24,18 @@ public abstract class Driven {
 
 	// Starts the game at the level, runs the commands and returns what the start and they printed.
 	protected string Play(int level, params string[] commands) {
+		seen = 0;
 		output.GetStringBuilder().Clear();
 		Host.Start(level);
-		return output + Do(commands);
+		return Do(commands);
 	}
 
+	// Runs the commands; returns all that was printed since the last call.
 	protected string Do(params string[] commands) {
-		output.GetStringBuilder().Clear();
 		foreach (var c in commands) Host.Run(c);
-		return output.ToString();
+		var s = output.ToString().Substring(seen);
+		seen += s.Length;
+		return s;
 	}
 
 	// Runs frames until the condition holds (the Parse stand-in answers on its own task).
