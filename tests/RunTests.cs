@@ -5,6 +5,7 @@ using Xunit;
 public class RunTests : Driven {
 	static Hero Hero => Find<Hero>();
 	static float Y(GameObject g) => g.transform.position.y;
+	static float X(Component c) => c.transform.position.x;
 
 	// An enemy (or diamond) put where the hero stands.
 	static void Meet(GameObject prefab) => Object.Instantiate(prefab, Hero.transform.position, default);
@@ -21,11 +22,13 @@ public class RunTests : Driven {
 	[Fact]
 	public void HoldingMovesTurnsWrapsAndStops() {
 		Play(2, "hold Right 50");
-		Assert.Equal((0.5f, 1f, false), (Hero.transform.position.x, Hero.transform.localScale.x, Hero.GetComponent<Animator>().parameters["Move"]), new Near());
+		Assert.Equal(0.5f, X(Hero), 0.001f);
+		Assert.Equal((1f, false), (Hero.transform.localScale.x, Hero.GetComponent<Animator>().parameters["Move"]));
 		Do("hold A 100");
-		Assert.Equal((-0.5f, -1f, false), (Hero.transform.position.x, Hero.transform.localScale.x, Hero.GetComponent<Animator>().parameters["Move"]), new Near());
+		Assert.Equal(-0.5f, X(Hero), 0.001f);
+		Assert.Equal((-1f, false), (Hero.transform.localScale.x, Hero.GetComponent<Animator>().parameters["Move"]));
 		Do("hold Left 760");
-		Assert.True(Hero.transform.position.x > 7.5f);
+		Assert.True(X(Hero) > 7.5f);
 	}
 
 	[Fact]
@@ -34,8 +37,8 @@ public class RunTests : Driven {
 		var o = Do("press Space", "click Jump", "wait 60");
 		Assert.DoesNotContain("sound s11", o);
 		Assert.Contains("sound _win", o);
-		var second = Scene.All().Where(g => g.name == "Ground").ElementAt(1);
-		Assert.Equal(("1", false, -1.225f + 0.35f), (Text("Score"), second.GetComponent<BoxCollider2D>().isTrigger, Y(Hero.gameObject)), new Near());
+		Assert.Equal(("1", false), (Text("Score"), Named("Ground")[1].GetComponent<BoxCollider2D>().isTrigger));
+		Assert.Equal(-1.225f + 0.35f, Y(Hero.gameObject), 0.001f);
 		Do("press Space", "wait 80", "press Space", "wait 80");
 		float cam = Y(Camera.main.gameObject);
 		Assert.True(cam > 0 && cam <= Y(Hero.gameObject) + 0.01f);
@@ -61,8 +64,8 @@ public class RunTests : Driven {
 		Do("press Space", "wait 80", "press Space", "wait 80");
 		var enemies = Scene.All().Select(g => g.GetComponent<Enemy>()).Where(e => e).ToArray();
 		Assert.Equal(2, enemies.Length);
-		Assert.All(enemies, e => Assert.Equal((0.02f, 2.5f), (e.MoveSpeed, Y(e.gameObject)), new Near()));
-		Assert.Equal(2.7f, Y(Named("Diamond").Single()), new Near());
+		Assert.All(enemies, e => Assert.Equal((0.02f, 2.5f), (e.MoveSpeed, Y(e.gameObject))));
+		Assert.Equal(2.7f, Y(Named("Diamond").Single()), 0.001f);
 		Assert.True(Named("Ground").First().GetComponent<BoxCollider2D>().isTrigger);
 		var e0 = enemies[0];
 		Assert.InRange(e0.MaxMoveTime, 3, 9);
@@ -71,10 +74,10 @@ public class RunTests : Driven {
 		float dir = e0.transform.localScale.x;
 		e0.transform.position = new Vector3(0, 2.5f);
 		Do("wait 10");
-		Assert.Equal(dir * 0.2f, e0.transform.position.x, 0.001f);
+		Assert.Equal(dir * 0.2f, X(e0), 0.001f);
 		e0.transform.position = new Vector3(7.99f * dir, 2.5f);
 		Do("wait 1");
-		Assert.Equal(-8 * dir, e0.transform.position.x, 0.001f);
+		Assert.Equal(-8 * dir, X(e0), 0.001f);
 	}
 
 	[Fact]
@@ -131,11 +134,4 @@ public class RunTests : Driven {
 		Do("press Escape");
 		Assert.Equal((1, "5"), (Scene.level, Text("Gems")));
 	}
-}
-
-// Floats compared to two decimals, so steps of 0.02 add up.
-class Near : System.Collections.Generic.IEqualityComparer<object> {
-	public new bool Equals(object a, object b) => Format(a) == Format(b);
-	public int GetHashCode(object o) => 0;
-	static string Format(object o) => System.Text.RegularExpressions.Regex.Replace(o.ToString(), @"-?\d+\.\d+", m => System.Math.Round(double.Parse(m.Value, System.Globalization.CultureInfo.InvariantCulture), 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
 }
