@@ -33,9 +33,12 @@ public abstract class Driven {
 	// Runs the commands; returns all that was printed since the last call.
 	protected string Do(params string[] commands) {
 		foreach (var c in commands) Host.Run(c);
-		var s = output.ToString().Substring(seen);
-		seen += s.Length;
-		return s;
+		// Console.Out is the writer's synchronized wrapper; the Parse task writes from its own thread.
+		lock (Console.Out) {
+			var s = output.ToString().Substring(seen);
+			seen += s.Length;
+			return s;
+		}
 	}
 
 	// Runs frames until the condition holds (the Parse stand-in answers on its own task).
