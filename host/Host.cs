@@ -55,14 +55,14 @@ public static class Host {
 	}
 
 	static void Click(string name, int n) {
-		var b = Scene.All().Where(g => g.name == name).Select(g => g.GetComponent<Button>()).Where(b => b).ElementAtOrDefault(n - 1);
+		var b = Named<Button>(name).ElementAtOrDefault(n - 1);
 		if (b) b.onClick.Invoke();
 		else if (GUILayout.drawn.Contains("[" + name + "]")) GUILayout.clicked = name;
 		else Console.WriteLine("no button " + name);
 	}
 
 	static void Hold(string name, int frames) {
-		var h = Scene.All().Where(g => g.name == name).Select(g => g.GetComponent<HoldButton>()).FirstOrDefault(x => x);
+		var h = Named<HoldButton>(name).FirstOrDefault();
 		KeyCode key = 0;
 		if (!h && !Enum.TryParse(name, out key)) {
 			Console.WriteLine("no key or hold button " + name);
@@ -75,6 +75,9 @@ public static class Host {
 		else Input.Release(key);
 		Scene.Frame();
 	}
+
+	// The active objects of that name that have a T.
+	static T[] Named<T>(string name) where T : UnityEngine.Object => Scene.All().Where(g => g.name == name).Select(g => g.GetComponent<T>()).Where(c => c).ToArray();
 
 	static void Show() {
 		Console.WriteLine("level " + Scene.level);

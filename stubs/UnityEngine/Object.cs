@@ -66,7 +66,7 @@ namespace UnityEngine {
 		public void SetActive(bool value) {
 			active = value;
 			if (value) Scene.Wake(this);
-			else foreach (var m in Scene.Tree(this).SelectMany(g => g.components.OfType<MonoBehaviour>())) m.routines.Clear();
+			else foreach (var m in Scene.Scripts(Scene.Tree(this))) m.routines.Clear();
 		}
 	}
 

@@ -50,10 +50,10 @@ namespace UnityEngine {
 		const float E = 0.001f;
 		internal static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
-		static List<BoxCollider2D> Boxes() => Scene.All().SelectMany(g => g.GetComponents<BoxCollider2D>()).ToList();
+		static List<T> Of<T>(List<GameObject> objects) => objects.SelectMany(g => g.GetComponents<T>()).ToList();
 
 		// A solid box in the mask that the circle touches, else null.
-		public static Collider2D OverlapCircle(Vector3 point, float radius, int layerMask) => Boxes().FirstOrDefault(c => {
+		public static Collider2D OverlapCircle(Vector3 point, float radius, int layerMask) => Of<BoxCollider2D>(Scene.All()).FirstOrDefault(c => {
 			var (l, b, r, t) = c.Box();
 			float dx = point.x - Math.Clamp(point.x, l, r), dy = point.y - Math.Clamp(point.y, b, t);
 			return !c.isTrigger && (layerMask >> c.gameObject.layer & 1) != 0 && dx * dx + dy * dy <= radius * radius;
@@ -66,8 +66,9 @@ namespace UnityEngine {
 		}
 
 		internal static void Step() {
-			var boxes = Boxes();
-			foreach (var body in Scene.All().SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList()) {
+			var all = Scene.All();
+			var boxes = Of<BoxCollider2D>(all);
+			foreach (var body in Of<Rigidbody2D>(all)) {
 				float dt = Time.deltaTime;
 				body.velocity.y += gravity * body.gravityScale * dt;
 				var p = body.transform.position;

@@ -85,7 +85,7 @@ namespace UnityEngine {
 		// Awake for each component of the object's tree that is now active for the first time.
 		internal static GameObject Wake(GameObject g) {
 			if (building || !Live(g)) return g;
-			foreach (var m in Tree(g).SelectMany(x => x.components.OfType<MonoBehaviour>()).ToList())
+			foreach (var m in Scripts(Tree(g)).ToList())
 				if (!m.awoken && Live(m.gameObject)) {
 					m.awoken = true;
 					pending.Add(m);
@@ -140,12 +140,14 @@ namespace UnityEngine {
 			return false;
 		}
 
-		internal static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(t => Tree(t.gameObject)));
+		// The object and all below it; with active, only what is active, parents before children.
+		internal static IEnumerable<GameObject> Tree(GameObject g, bool active = false) => active && (!g.active || g.dead)
+			? Enumerable.Empty<GameObject>() : g.transform.children.SelectMany(t => Tree(t.gameObject, active)).Prepend(g);
+		internal static IEnumerable<MonoBehaviour> Scripts(IEnumerable<GameObject> objects) => objects.SelectMany(g => g.components.OfType<MonoBehaviour>());
 
 		// The level's active objects, parents before children.
-		public static List<GameObject> All() => roots.ToList().SelectMany(Active).ToList();
-		static IEnumerable<GameObject> Active(GameObject g) => g.active && !g.dead ? new[] { g }.Concat(g.transform.children.SelectMany(t => Active(t.gameObject))) : new GameObject[0];
-		static List<MonoBehaviour> Behaviours() => All().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+		public static List<GameObject> All() => roots.ToList().SelectMany(r => Tree(r, true)).ToList();
+		static List<MonoBehaviour> Behaviours() => Scripts(All()).ToList();
 
 		static void Each(string method) {
 			foreach (var m in Behaviours()) if (m.started && Live(m.gameObject)) Call(m, method);
