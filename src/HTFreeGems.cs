@@ -46,7 +46,7 @@ public class HTFreeGems : MonoBehaviour {
             var query = ParseObject.GetQuery("FreeGems").OrderBy("stt");
             var task = query.FindAsync().ContinueWith(t =>
             {
-                results = t.Result;
+                results = t.IsFaulted ? new List<ParseObject>() : t.Result;
                 Debug.Log("in find?");
             });
             Debug.Log("before?");

@@ -56,7 +56,7 @@ public class HTW : MonoBehaviour
 
         w.closeButton.onClick.RemoveAllListeners();
         w.closeButton.onClick.AddListener(closeEvent);
-        w.closeButton.onClick.AddListener(ClosePopUp);
+        w.closeButton.onClick.AddListener(() => wInput.SetActive(false));
 
         w.infoText.text = content;
     }
@@ -65,6 +65,7 @@ public class HTW : MonoBehaviour
     {
         HTWInput w = wInput.GetComponent<HTWInput>();
         getName(w.inputName.text);
+        wInput.SetActive(false);
     }
 
     void ClosePopUp()

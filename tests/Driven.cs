@@ -16,6 +16,7 @@ public abstract class Driven {
 
 	protected Driven() {
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+		Environment.SetEnvironmentVariable("PARSE_DATA", null);
 		Console.SetOut(output);
 		UnityEngine.Random.InitState(3);
 		PlayerInfos.selectedSkin = 0;

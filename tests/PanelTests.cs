@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,6 +25,10 @@ public class PanelTests : Driven {
 		Assert.Empty(Named("Back"));
 		Do("click FreeGems", "press Escape");
 		Assert.Empty(Named("Back"));
+		Environment.SetEnvironmentVariable("PARSE_DATA", "offline");
+		Do("click FreeGems", "click Refresh");
+		Loaded();
+		Assert.Empty(Named("Loading"));
 	}
 
 	[Fact]
@@ -51,10 +56,15 @@ public class PanelTests : Driven {
 		HTW.Instance().addWarning("Sure?", () => said += "yes", () => said += "no");
 		Do("click Close");
 		Assert.Equal(("yesno", 0), (said, Named("YesNo").Length));
-		HTW.Instance().addInput("Name?", s => said = s, () => { });
+		HTW.Instance().addInput("Name?", s => said = s, () => said = "closed");
+		Assert.Equal("Name?", Text("Question"));
 		Find<HTWInput>().inputName.text = "Ann";
 		Do("click OK");
-		Assert.Equal(("Name?", "Ann"), (Text("Question"), said));
+		Assert.Equal(("Ann", 0), (said, Named("Input").Length));
+		HTW.Instance().addInput("Name?", s => said = s, () => said = "closed");
+		Do("click Close");
+		Assert.Equal(("closed", 0), (said, Named("Input").Length));
+		HTW.Instance().addInput("Name?", s => said = s, () => { });
 		HTW.Instance().hideAll();
 		Assert.Empty(Named("Input"));
 	}
