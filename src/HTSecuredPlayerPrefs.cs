@@ -8,8 +8,7 @@ public class HTSecuredPlayerPrefs : MonoBehaviour {
 		PlayerPrefs.Save();
 	}
 	public static string getString(string key){
-		string val = crypt(PlayerPrefs.GetString(crypt(key)));
-		return val;
+		return crypt(PlayerPrefs.GetString(crypt(key)));
 	}
 	public static void setInt(string key, int value){
 		PlayerPrefs.SetString(crypt(key),crypt(string.Empty + value));
@@ -33,11 +32,10 @@ public class HTSecuredPlayerPrefs : MonoBehaviour {
 	}
 	
 	public static string crypt(string str){
-		StringBuilder inSb = new StringBuilder(str);
 		StringBuilder outSb = new StringBuilder(str.Length);
 		
 		for (int i = 0; i < str.Length; i++) {
-			char c = inSb[i];
+			char c = str[i];
 			c = (char) (c ^ KEY);
 			outSb.Append(c);
 		}
