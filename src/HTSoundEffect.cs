@@ -46,26 +46,23 @@ public class HTSoundEffect : MonoBehaviour {
 	}
 	public void PlayBloodEffect()
 	{
-		string sn = "64_SfxBlood" + Random.Range (1,8);
-		PlayEffect(sn);
+		PlayEffect("64_SfxBlood" + Random.Range (1,8));
 	}
 	public void PlayYellEffect()
 	{
-		string sn = "72_SfxYell" + Random.Range(1,8);
-		PlayEffect(sn);
+		PlayEffect("72_SfxYell" + Random.Range(1,8));
 	}
 	public void PlayThanksEffect()
 	{
-		string sn = "104_SfxRefugeeSafe" + Random.Range (1,5);
-		PlayEffect(sn);
+		PlayEffect("104_SfxRefugeeSafe" + Random.Range (1,5));
 	}
-	public void PlayEffect(string name,float vl = 1)
+	public void PlayEffect(string name,float volume = 1)
 	{
 		if(name != null){
 			audio_index++;
 			if(audio_index >= audios.Length)
 				audio_index = 0;
-			audios[audio_index].volume = vl;
+			audios[audio_index].volume = volume;
 			audios[audio_index].PlayOneShot (getAudio (name));
 		}
 		Debug.Log ("Play effect " + name);
@@ -75,12 +72,12 @@ public class HTSoundEffect : MonoBehaviour {
 		if(name == null)
 			return null;
 		if (!AudioList.ContainsKey(name)) {
-			AudioClip ad = Resources.Load ("SFX/" + name) as AudioClip;
-			if(ad == null)
+			AudioClip clip = Resources.Load ("SFX/" + name) as AudioClip;
+			if(clip == null)
 			{
 				Debug.Log ("Null audio");
 			}
-			AudioList.Add(name,ad);
+			AudioList.Add(name,clip);
 		}
 		return AudioList[name];
 	}
